@@ -1,0 +1,6 @@
+public enum ADCVideoZoneType
+{
+    None = 0,
+    Interstitial = 1,
+    V4VC = 2
+}

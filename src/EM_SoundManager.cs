@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class EM_SoundManager : MonoBehaviour
+    {
+    void Awake()
+    {
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class EM_StopEffect : MonoBehaviour
+    {
+    /* **** Public **** */
+    // 변수[유니티表시]
+    public float stopTime;
+
+    /* **** OnEnable **** */
+    private void OnEnable()
+    {
+        StartCoroutine(TimeStop());
+    }
+    IEnumerator TimeStop()
+    {
+        yield return new WaitForSeconds(stopTime);
+        gameObject.SetActive(false);
+    }
+}

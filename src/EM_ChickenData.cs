@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Data table that EM_DataManager loads; nothing reads it yet.
+/// </summary>
+public class EM_ChickenData : ScriptableObject
+{
+}

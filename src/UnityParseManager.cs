@@ -106,8 +106,10 @@ public class UnityParseManager : MonoBehaviour {
 				var insert_score = new ParseObject ("GameUsedCoupon");
 				insert_score ["UserId"] = em_UserID;
 				insert_score ["UserName"] = em_UserName;
-				insert_score ["UsedCoupon"] = "-"+em_UsedCoupon;
+				insert_score ["UsedCoupon"] = "-"+em_couponID;
 				insert_score.SaveAsync();
+				EM_GameSystem.couponLoadStatus = 1;
+				EM_GameSystem.couponItemCount = em_couponParam1;
 			}
 			else {
 				var query = ParseObject.GetQuery("GameUsedCoupon").WhereEqualTo ("UserId", em_UserID);

@@ -29,7 +29,7 @@ namespace ChartboostSDK
         static HashSet<CBLocation> cached = new HashSet<CBLocation>();
 
         public static event Action<CBLocation> didCloseInterstitial;
-        public static event Action<CBLocation> didClickInterstitial;
+        public static Action<CBLocation> didClickInterstitial;
 
         public static void cacheInterstitial(CBLocation location)
         {

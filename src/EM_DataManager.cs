@@ -243,6 +243,8 @@ public class EM_DataManager : MonoBehaviour {
             EM_GameSystem.eggCurrentPriceBuff_2 = SecurityPlayerPrefs.GetFloat("[E]eggCurrentPriceBuff_2",150);
             EM_GameSystem.eggCurrentPriceBuff_4 = SecurityPlayerPrefs.GetFloat("[E]eggCurrentPriceBuff_4",150);
             EM_GameSystem.chickenRndLevel = SecurityPlayerPrefs.GetInt("[E]chickenRndLevel",20);
+            EM_GameSystem.EggRndLevel[0] = SecurityPlayerPrefs.GetInt("[E]EggRndLevel_0", 0);
+            EM_GameSystem.EggRndLevel[1] = SecurityPlayerPrefs.GetInt("[E]EggRndLevel_1", 0);
 
             EM_GameSystem.totalUseMoney = SecurityPlayerPrefs.GetFloat("[E]totalUseMoney", 1000);
             EM_GameSystem.eggMoneyFarmLevel = SecurityPlayerPrefs.GetInt("[E]eggMoneyFarmLevel", 1);

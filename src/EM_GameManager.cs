@@ -43,7 +43,7 @@ public class EM_GameManager : MonoBehaviour {
 	void ChickenMake (int chickenLevel) {
 		chickenLevelList.Add(chickenLevel);
 		GameObject chicken = new GameObject("Chicken_" + chickenLevelList.Count);
-		GameObject egg = new GameObject("Egg");
+		GameObject egg = new GameObject("ChickenEgg");
 		egg.transform.SetParent(chicken.transform);
 		egg.AddComponent<EM_EggMove_b2>().curve = chickenEggCurve;
 	}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void StartLoadsTheTablesAndPicksTheMachineLanguage()
+    {
+        TestScene.Start("ko-KR");
+        Assert.Equal(EM_GameSystem.LANGUAGE.KOR, EM_GameSystem.GameLanguage);
+        Assert.Equal(5, EM_DataManager.Instance.eM_ChickenNpcData.List.Count);
+        Assert.Equal(500, EM_DataManager.Instance.eM_ChickenLevelData.List.Count);
+        Assert.Equal("1000G", TestScene.GameManager.eggMoneyText.text);
+        Assert.Equal("농장 레벨 : 1", TestScene.GameManager.farmLevelText.text);
+
+        TestScene.Start("en-US");
+        Assert.Equal(EM_GameSystem.LANGUAGE.ENG, EM_GameSystem.GameLanguage);
+        Assert.Equal("Farm Level : 1", TestScene.GameManager.farmLevelText.text);
+    }
+
+    [Fact]
+    public void AwakeWaitsForTheFirstActivationUnlessTheObjectIsActive()
+    {
+        TestScene.Start();
+        EM_EggDeal deal = TestScene.Get<EM_EggDeal>("EggDealPanel");
+        Assert.True(deal.eDP_NpcBalloonImg_1.activeSelf);
+        TestScene.Open("EggDealPanel");
+        Assert.False(deal.eDP_NpcBalloonImg_1.activeSelf);
+
+        new GameObject("Active").AddComponent<EM_MiniGame3_Manager>();
+        Assert.Equal(3, EM_GameSystem.eventMiniGameNumber);
+    }
+
+    [Fact]
+    public void DeactivationStopsTheObjectsCoroutines()
+    {
+        TestScene.Start();
+        TestScene.Open("StopEffect");
+        TestScene.Wait(0.5);
+        Host.Find("StopEffect").SetActive(false);
+        TestScene.Open("StopEffect");
+        TestScene.Wait(0.7);
+        Assert.True(TestScene.IsOpen("StopEffect"));
+        TestScene.Wait(0.4);
+        Assert.False(TestScene.IsOpen("StopEffect"));
+    }
+
+    [Fact]
+    public void QuitEndsTheFrameWithTheQuitTimeSave()
+    {
+        TestScene.Start();
+        EM_GameSystem.eggMoney = 1234f;
+        Application.Quit();
+        Assert.False(Host.RunFrame(0.02));
+        Assert.Contains("\"eggMoney\": \"1234\"", TestScene.PrefsText());
+    }
+}

@@ -14,6 +14,7 @@ public static class Program
     public static void Main()
     {
         MainScene.Build();
+        Host.RunFrame(FrameTime);
         string line;
         while ((line = Console.ReadLine()) != null)
         {

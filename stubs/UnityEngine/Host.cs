@@ -178,7 +178,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Debug.LogError(e);
+                Debug.LogError(e.GetType().Name + ": " + e.Message);
                 return;
             }
             WaitForSeconds wait = coroutine.routine.Current as WaitForSeconds;
@@ -202,7 +202,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Debug.LogError(e);
+                Debug.LogError(e.GetType().Name + ": " + e.Message);
             }
         }
     }

@@ -41,7 +41,7 @@ static class TestScene
             {
                 value = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
             }
-            else if (value is ICollection)
+            else if (value is IEnumerable && !(value is string))
             {
                 value = Activator.CreateInstance(value.GetType());
             }

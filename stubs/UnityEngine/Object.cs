@@ -10,14 +10,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject gameObject)
-            {
-                Host.DestroyObject(gameObject);
-            }
-            else if (obj is Component component)
-            {
-                component.gameObject.components.Remove(component);
-            }
+            Host.DestroyObject((GameObject)obj);
         }
 
         public static void DontDestroyOnLoad(Object target)

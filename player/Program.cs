@@ -57,6 +57,10 @@ public static class Program
                 return true;
             case "text":
                 GameObject root = words.Length > 1 ? Host.Find(words[1]) ?? throw new ArgumentException("no object " + words[1]) : null;
+                if (root != null)
+                {
+                    Console.WriteLine(root.name + ": " + (root.activeInHierarchy ? "open" : "closed"));
+                }
                 foreach (GameObject gameObject in GameObject.all.Where(g => g.activeInHierarchy && g.GetComponent<Text>() != null && (root == null || Under(g, root))))
                 {
                     Console.WriteLine(gameObject.name + ": " + gameObject.GetComponent<Text>().text.Replace("\n", "\n  "));

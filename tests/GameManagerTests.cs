@@ -5,7 +5,7 @@ using Xunit;
 public class GameManagerTests
 {
     /// <summary>Writes a hen list as the game's Save does, for the next start to read.</summary>
-    public static void SaveHens(string chickenList)
+    internal static void SaveHens(string chickenList)
     {
         SecurityPlayerPrefs.SetString("[E]chickenList", chickenList);
         PlayerPrefs.SetString("chickenList", chickenList);

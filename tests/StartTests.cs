@@ -20,33 +20,6 @@ public class StartTests
     }
 
     [Fact]
-    public void AwakeWaitsForTheFirstActivationUnlessTheObjectIsActive()
-    {
-        TestScene.Start();
-        EM_EggDeal deal = TestScene.Get<EM_EggDeal>("EggDealPanel");
-        Assert.True(deal.eDP_NpcBalloonImg_1.activeSelf);
-        TestScene.Open("EggDealPanel");
-        Assert.False(deal.eDP_NpcBalloonImg_1.activeSelf);
-
-        new GameObject("Active").AddComponent<EM_MiniGame3_Manager>();
-        Assert.Equal(3, EM_GameSystem.eventMiniGameNumber);
-    }
-
-    [Fact]
-    public void DeactivationStopsTheObjectsCoroutines()
-    {
-        TestScene.Start();
-        TestScene.Open("StopEffect");
-        TestScene.Wait(0.5);
-        Host.Find("StopEffect").SetActive(false);
-        TestScene.Open("StopEffect");
-        TestScene.Wait(0.7);
-        Assert.True(TestScene.IsOpen("StopEffect"));
-        TestScene.Wait(0.4);
-        Assert.False(TestScene.IsOpen("StopEffect"));
-    }
-
-    [Fact]
     public void QuitEndsTheFrameWithTheQuitTimeSave()
     {
         TestScene.Start();

@@ -69,8 +69,8 @@ public class EM_DataManager : MonoBehaviour {
     private void Update() {
         
         // Escape opens the quit panel on the object named "EM_GameManager" instead of quitting
-        // directly.
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // directly. A scene without that object ignores it.
+        if (Input.GetKeyDown(KeyCode.Escape) && GameObject.Find("EM_GameManager") != null)
         {
             GameObject.Find("EM_GameManager").GetComponentInChildren<EM_GameManager>().GameQuitPanelOn();
         }
@@ -205,12 +205,17 @@ public class EM_DataManager : MonoBehaviour {
 
         SecurityPlayerPrefs.SetFloat("[E]totalUseMoney", EM_GameSystem.totalUseMoney);
 
-        // Rebuilds EM_GameSystem.chickenList from the live chickens before it is stored. A scene
-        // object named "EM_GameManager" must exist.
-        GameObject.Find("EM_GameManager").GetComponent<EM_GameManager>().ChickenListDataMake();
+        // Rebuilds EM_GameSystem.chickenList from the live chickens before it is stored. In a scene
+        // with no object named "EM_GameManager", the lists last made or loaded are stored.
+        GameObject eM_GameManager_GO = GameObject.Find("EM_GameManager");
+        if (eM_GameManager_GO != null) {
+            eM_GameManager_GO.GetComponent<EM_GameManager>().ChickenListDataMake();
+        }
         SecurityPlayerPrefs.SetString("[E]chickenList", EM_GameSystem.chickenList);
 
-        GameObject.Find("EM_GameManager").GetComponent<EM_GameManager>().ItemListDataMake();
+        if (eM_GameManager_GO != null) {
+            eM_GameManager_GO.GetComponent<EM_GameManager>().ItemListDataMake();
+        }
         SecurityPlayerPrefs.SetString("[E]skillItemList", EM_GameSystem.skillItemList);
 
         SecurityPlayerPrefs.SetInt("[E]couponUseCount", EM_GameSystem.couponUseCount);

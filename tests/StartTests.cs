@@ -27,5 +27,12 @@ public class StartTests
         Application.Quit();
         Assert.False(Host.RunFrame(0.02));
         Assert.Contains("\"eggMoney\": \"1234\"", TestScene.PrefsText());
+
+        TestScene.Start();
+        EM_GameSystem.eggMoney = 4321f;
+        Application.LoadLevel("EM_LoadingScene");
+        Application.Quit();
+        Assert.False(Host.RunFrame(0.02));
+        Assert.Contains("\"eggMoney\": \"4321\"", TestScene.PrefsText());
     }
 }

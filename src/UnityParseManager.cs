@@ -39,6 +39,7 @@ public class UnityParseManager : MonoBehaviour {
 	int em_couponParam1;
 	int em_couponExDate;
 	int em_couponAmount;
+	ParseObject em_couponRow;
 
 	int em_GoldEggCount;
 	public GameObject eM_GameManager_GO;
@@ -108,6 +109,8 @@ public class UnityParseManager : MonoBehaviour {
 				insert_score ["UserName"] = em_UserName;
 				insert_score ["UsedCoupon"] = "-"+em_couponID;
 				insert_score.SaveAsync();
+				em_couponRow["Amount"] = em_couponAmount - 1;
+				em_couponRow.SaveAsync();
 				EM_GameSystem.couponLoadStatus = 1;
 				EM_GameSystem.couponItemCount = em_couponParam1;
 			}
@@ -140,6 +143,8 @@ public class UnityParseManager : MonoBehaviour {
 						}
 						
 						ParseUsedCouponSave(em_couponID);
+						em_couponRow["Amount"] = em_couponAmount - 1;
+						em_couponRow.SaveAsync();
 						
 						EM_GameSystem.couponLoadStatus = 1;
 						EM_GameSystem.couponItemCount = em_couponParam1;
@@ -197,11 +202,7 @@ public class UnityParseManager : MonoBehaviour {
 						}
 						
 						em_couponAmount = result.Get<int>("Amount");
-						if(em_couponAmount > 0)
-						{
-							result["Amount"] = em_couponAmount - 1;
-							result.SaveAsync();
-						}
+						em_couponRow = result; // ParseUsedCouponLoad takes one from its Amount once the coupon is granted
 						
 					}
 					

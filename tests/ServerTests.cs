@@ -59,6 +59,7 @@ public class ServerTests
         Assert.Equal(4, Row("GameCouponInfo", "CouponCode", "EGG2026").Get<int>("Amount"));
 
         Assert.Equal("This coupon already used.", UseCoupon("EGG2026"));
+        Assert.Equal(4, Row("GameCouponInfo", "CouponCode", "EGG2026").Get<int>("Amount"));
         Assert.Equal("This coupon have been sold out.", UseCoupon("GONE"));
         Assert.Equal("Coupon code does not exist.", UseCoupon("NOPE"));
         Assert.Equal("This coupon validity has expired.", UseCoupon("OLDEGG"));

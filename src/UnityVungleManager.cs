@@ -6,6 +6,7 @@ public class UnityVungleManager : MonoBehaviour
 
 
     int vungleAdscount;
+    System.Action onAdEnded; // OnDestroy takes it off the static event, so a reloaded scene rewards once
 	
     void Start()
     {
@@ -46,7 +47,7 @@ public class UnityVungleManager : MonoBehaviour
 		};
 		
 		// 모바일 풀스크린 광고가 종료될 때 발생하는 이벤트 핸들러 입니다.
-		Vungle.onAdEndedEvent += () => {
+		Vungle.onAdEndedEvent += onAdEnded = () => {
 
 			if(EM_GameSystem.adsFreeItemMode== true)
 			{
@@ -71,4 +72,9 @@ public class UnityVungleManager : MonoBehaviour
 		Vungle.onCachedAdAvailableEvent += () => {
 		};
 	}
+
+    void OnDestroy()
+    {
+        Vungle.onAdEndedEvent -= onAdEnded;
+    }
 }

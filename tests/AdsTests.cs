@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -62,6 +63,15 @@ public class AdsTests
         TestScene.Open("EM_MiniGame5_Manager");
         vungle.VungleAdsPlay();
         Assert.StartsWith("1 Special Item(s)!", TestScene.PopUp);
+
+        // The scene loaded again: one ad still gives one reward.
+        Object.Destroy(vungle.gameObject);
+        vungle = new GameObject("UnityVungleManager").AddComponent<UnityVungleManager>();
+        Host.RunFrame(0.02);
+        EM_GameSystem.adsFreeItemMode = true;
+        vungle.VungleAdsPlay();
+        TestScene.GameManager.ItemListDataMake();
+        Assert.Equal(3, EM_GameSystem.skillItemList.Split('-').Skip(1).Sum(int.Parse));
     }
 
     [Fact]

@@ -89,11 +89,16 @@ public class EM_EggDeal : MonoBehaviour
         BtnDealForce_1 = 2.5f; //버튼 힘 수정
         // The countdown drops in 0.5 steps in Update, so 7 seconds means about 14 ticks.
         eggDealTime = 7f; // 계란값 결정 시간 수정
+        waitingTime = 0;
+        npcWatingTime = 0;
+        npcSkillWatingTime = 0;
 
-        // These start positions must match the ones the move coroutines return to, or the images
-        // snap elsewhere after their first move.
+        // These start positions and scales must match the ones the move coroutines return to, or
+        // the images snap elsewhere after their first move.
         eDP_NpcImg_1.GetComponent<RectTransform>().localPosition = new Vector3(-319f, -63f, 0f); // 첫번째 녀석의 시작 위치 설정
         eDP_NpcImg_2.GetComponent<RectTransform>().localPosition = new Vector3(323f, -55f, 0f); // 두번째 쟤의 시작 위치 설정
+        eDP_NpcImg_1.GetComponent<RectTransform>().localScale = new Vector3(0.7f, 0.7f, 0.7f);
+        eDP_NpcImg_2.GetComponent<RectTransform>().localScale = new Vector3(0.7f, 0.7f, 0.7f);
         eDP_Npc_EBg.SetActive(false); //' ')! 시작할때 텍스트 바탕이미지 비활성화
         eDP_NpcBalloonImg_2.SetActive(false); //시작할때 말풍선이미지 비활성화
     }
@@ -233,8 +238,7 @@ public class EM_EggDeal : MonoBehaviour
         }
         eggDealPriceText.text = Mathf.Round(eggSlider.value) + "G";
 
-        // All three timers count real frame time. They are never reset in OnEnable, so leftover
-        // time from an earlier deal carries into the next one.
+        // All three timers count real frame time from zero at OnEnable.
         waitingTime += Time.deltaTime;
         npcWatingTime += Time.deltaTime;
         npcSkillWatingTime += Time.deltaTime;

@@ -46,6 +46,9 @@ public class EM_StampEventManager : MonoBehaviour
         if (EM_GameSystem.saveDayYear != DateTime.Today.DayOfYear)
         {
             a_Stamp_Go.SetActive(true);
+            nf0_Stamp_Go.SetActive(false);
+            nf1_Stamp_Go.SetActive(false);
+            bonus_Stamp_Go.SetActive(false);
 
             // 출석 스템프가 새로 바뀌었다면...
             // 다시 다른 이벤트 스탬프가 찍히게 셋팅해준다.

@@ -94,7 +94,7 @@ public class GPGS : MonoBehaviour
     {
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore(((int)totalTime*1000), m_strLeaderBoard_2, (bool success) => {
+            Social.ReportScore((int)(totalTime*1000), m_strLeaderBoard_2, (bool success) => {
 
                 if (success)
                 {

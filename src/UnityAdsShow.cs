@@ -22,7 +22,7 @@ public class UnityAdsShow : MonoBehaviour
 		}
 		else
 		{
-			if (Advertisement.isReady ()) {
+			if (Advertisement.isReady ("rewardedVideoZone")) {
 				ShowOptions options = new ShowOptions();
 				options.resultCallback = HandleShowResult;
 				

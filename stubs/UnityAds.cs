@@ -25,7 +25,7 @@ namespace UnityEngine.Advertisements
             initialized = true;
         }
 
-        public static bool isReady()
+        public static bool isReady(string zoneId = null)
         {
             return initialized;
         }

@@ -32,13 +32,13 @@ public class EM_DataManager : MonoBehaviour {
 
             Debug.Log(Application.systemLanguage.ToString());
 
-            // GameLanguage 0 is Korean; every other system language uses 1.
+            // Korean is used only on a Korean system; every other system language gets English.
             if (Application.systemLanguage.ToString() == "Korean")
             {
-                EM_GameSystem.GameLanguage = 0;
+                EM_GameSystem.GameLanguage = EM_GameSystem.LANGUAGE.KOR;
             }
             else {
-                EM_GameSystem.GameLanguage = 1;
+                EM_GameSystem.GameLanguage = EM_GameSystem.LANGUAGE.ENG;
             }
 
             DontDestroyOnLoad(this.gameObject);

@@ -23,7 +23,7 @@ public class EM_EventCouponPanel : MonoBehaviour {
 	public void OnEnable(){
 		inputCouponCode = string.Empty;
 		MaxinputNum = 0;
-		if(EM_GameSystem.GameLanguage==0){
+		if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 			eCP_Main_Text.text = "게임 쿠폰 번호를 입력하세요!";
 			eCP_Sub_Text.text = string.Empty;
 			eCP_InputText.text = "쿠폰번호";
@@ -46,7 +46,7 @@ public class EM_EventCouponPanel : MonoBehaviour {
 			MaxinputNum = 0;
 			inputCouponCode = string.Empty;
 			eCP_InputText.text = inputCouponCode;
-			if(EM_GameSystem.GameLanguage==0){
+			if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 				eCP_Sub_Text.text = "쿠폰 번호를 다시 확인하세요!";
 			}else{
 				eCP_Sub_Text.text = "Please check your coupon code!";
@@ -59,7 +59,7 @@ public class EM_EventCouponPanel : MonoBehaviour {
 	}
 	
 	public void DelInputCouponNumber(){
-		if(EM_GameSystem.GameLanguage==0){
+		if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 			eCP_Sub_Text.text = "쿠폰 번호를 입력 하세요!";
 		}else{
 			eCP_Sub_Text.text = "Use your coupon code!";
@@ -79,7 +79,7 @@ public class EM_EventCouponPanel : MonoBehaviour {
 			eM_ParseManger_GO.GetComponent<UnityParseManager>().ParseCouponInfoCheck(inputCouponCode);
 			StartCoroutine(CouponUsePlay());					
 		}else{
-			if(EM_GameSystem.GameLanguage==0){
+			if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 				eCP_Sub_Text.text = "구글 게임 로그인 상태일때만 쿠폰 사용이 가능합니다.";
 			}else{
 				eCP_Sub_Text.text = " Google game login status when coupons are available.";
@@ -119,35 +119,35 @@ public class EM_EventCouponPanel : MonoBehaviour {
 			gameObject.SetActive(false);
 			break;
 		case 2:
-			if(EM_GameSystem.GameLanguage==0){
+			if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 				eCP_Sub_Text.text = "이미 사용한 쿠폰 입니다.";
 			}else{
 				eCP_Sub_Text.text = "This coupon already used.";	
 			}
 			break;
 		case 3:
-			if(EM_GameSystem.GameLanguage==0){
+			if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 				eCP_Sub_Text.text = "해당 쿠폰은 품절 되었습니다.";
 			}else{
 				eCP_Sub_Text.text = "This coupon have been sold out.";	
 			}
 			break;
 		case 4:
-			if(EM_GameSystem.GameLanguage==0){
+			if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 				eCP_Sub_Text.text = "존재하지 않는 쿠폰 번호 입니다.";
 			}else{
 				eCP_Sub_Text.text = "Coupon code does not exist.";	
 			}
 			break;	
 		case 5:
-			if(EM_GameSystem.GameLanguage==0){
+			if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 				eCP_Sub_Text.text = "쿠폰 유효기간이 만료되었습니다.";
 			}else{
 				eCP_Sub_Text.text = "This coupon validity has expired.";	
 			}
 			break;	
 		case 0:
-			if(EM_GameSystem.GameLanguage==0){
+			if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 				eCP_Sub_Text.text = "서버와의 접속이 원활하지 않습니다.";
 			}else{
 				eCP_Sub_Text.text = "Check the connection to the server";	

@@ -7,7 +7,7 @@ public class EM_GameHelpPanelLocal : MonoBehaviour {
 	public Text[] gHP_SubText = new Text[15];
 	
 	public void OnEnable(){
-		if(EM_GameSystem.GameLanguage==0){
+		if(EM_GameSystem.GameLanguage==EM_GameSystem.LANGUAGE.KOR){
 			
 		}else{
 			

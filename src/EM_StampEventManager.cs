@@ -24,7 +24,7 @@ public class EM_StampEventManager : MonoBehaviour
     // **** Public Method **** //
     public void OnEnable()
     {
-        if (EM_GameSystem.GameLanguage == 0)
+        if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
         {
             eventMainText.text = "<매일 스탬프 이벤트에 도전하세요!>";
 
@@ -65,7 +65,7 @@ public class EM_StampEventManager : MonoBehaviour
                     nf0_Stamp_Go.SetActive(false);
                     nf1_Stamp_Go.SetActive(false);
 
-                    if (EM_GameSystem.GameLanguage == 0)
+                    if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
                     {
                         eventResultText.text = "특별\n보너스!";
                     }
@@ -81,7 +81,7 @@ public class EM_StampEventManager : MonoBehaviour
                     nf0_Stamp_Go.SetActive(true);
                     nf1_Stamp_Go.SetActive(false);
 
-                    if (EM_GameSystem.GameLanguage == 0)
+                    if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
                     {
                         eventResultText.text = "특별\n보너스!";
                     }
@@ -97,7 +97,7 @@ public class EM_StampEventManager : MonoBehaviour
                     nf0_Stamp_Go.SetActive(true);
                     nf1_Stamp_Go.SetActive(true);
                     
-                    if (EM_GameSystem.GameLanguage == 0)
+                    if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
                     {
                         eventResultText.text = "보너스\n지급!";
                     }
@@ -113,7 +113,7 @@ public class EM_StampEventManager : MonoBehaviour
                 // 이미 이벤트를 끝냈다면..
                 case 3:
 
-                    if (EM_GameSystem.GameLanguage == 0)
+                    if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
                     {
                         etcText.text = "이벤트완료! - 내일 또 도전하세요~*";
                     }
@@ -127,7 +127,7 @@ public class EM_StampEventManager : MonoBehaviour
 
                     bonus_Stamp_Go.SetActive(true);
                     
-                    if (EM_GameSystem.GameLanguage == 0)
+                    if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
                     {
                         eventResultText.text = "지급완료!";
                     }

@@ -151,8 +151,7 @@ public class EM_DataManager : MonoBehaviour {
         // Probability is 10 plus one per five farm levels, capped at 50. For example, level 12
         // gives 10 + 2 = 12, and level 200 or more gives 50.
         EM_GameSystem.FeverModeProbability = 10;
-        int count_1 = EM_GameSystem.eggMoneyFarmLevel / 5;
-        EM_GameSystem.FeverModeProbability += count_1; //  레벨업할때마다 골든 에그 나올 확률이 상승한다. 
+        EM_GameSystem.FeverModeProbability += EM_GameSystem.eggMoneyFarmLevel / 5; //  레벨업할때마다 골든 에그 나올 확률이 상승한다. 
 
         if (EM_GameSystem.FeverModeProbability >= 50) {
             EM_GameSystem.FeverModeProbability = 50;

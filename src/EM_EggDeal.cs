@@ -77,11 +77,11 @@ public class EM_EggDeal : MonoBehaviour
         eggSlider.maxValue = eggDealNum_Max; //계란가격 슬라이더 만점은 200~350 사이의 1씩 증가 랜덤값
         if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
         {
-            eggDealText.text = "<최대 시세 : " + (int)eggDealNum_Max + "G>" + "\n" + EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName + "와 시세를 결정하세요!"; //계란값 텍스트과 슬라이더 동기화
+            eggDealText.text = "<최대 시세 : " + eggDealNum_Max + "G>" + "\n" + EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName + "와 시세를 결정하세요!"; //계란값 텍스트과 슬라이더 동기화
         }
         else
         {
-            eggDealText.text = "<Max Price: " + (int)eggDealNum_Max + "G>" + "\nCompetition with " + EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName_Eng + " !"; //계란값 텍스트과 슬라이더 동기화
+            eggDealText.text = "<Max Price: " + eggDealNum_Max + "G>" + "\nCompetition with " + EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName_Eng + " !"; //계란값 텍스트과 슬라이더 동기화
         }
         // The slider starts at half the maximum, for example 137.5 when the maximum is 275. The
         // displayed price is rounded, so it shows as 138G.
@@ -179,14 +179,10 @@ public class EM_EggDeal : MonoBehaviour
         //껌딱지 이동
         eDP_NpcImg_2.GetComponent<RectTransform>().localScale = new Vector3(0.9f, 0.9f, 0.9f);
         // NPC 캐릭터 색상 바꾸기
-        float r = 1.0f;
-        float g = 0f;
-        float b = 0f;
-        float a = 1.0f;
         // The NPC is tinted red while the skill shows. The white reset below only happens if the
         // coroutine finishes, and ClosePanel resets it again in case the panel is disabled
         // mid-skill.
-        eDP_Npc[EM_GameSystem.EggDealNpcNum].GetComponentInChildren<SpriteRenderer>().color = new Color(r, g, b, a);
+        eDP_Npc[EM_GameSystem.EggDealNpcNum].GetComponentInChildren<SpriteRenderer>().color = Color.red;
 
         eDP_NpcImg_2.GetComponent<RectTransform>().localPosition = GameObject.Find("EggHandle").GetComponent<RectTransform>().localPosition + new Vector3(70f, -53, 0f);
         eDP_NpcBalloonImg_2.SetActive(true);

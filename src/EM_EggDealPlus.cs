@@ -76,12 +76,12 @@ public class EM_EggDealPlus : MonoBehaviour
         eggSlider.maxValue = eggDealNum_Max; //계란가격 슬라이더 만점은 150~249 사이의 1씩 증가 랜덤값
         if (EM_GameSystem.GameLanguage == EM_GameSystem.LANGUAGE.KOR)
         {
-            eggDealText.text = EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName + "와 가격을 결정하세요!" + "\n<최대값 : +" + (int)eggDealNum_Max + "G>"; //계란값 텍스트과 슬라이더 동기화
+            eggDealText.text = EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName + "와 가격을 결정하세요!" + "\n<최대값 : +" + eggDealNum_Max + "G>"; //계란값 텍스트과 슬라이더 동기화
             eDPPlus_TipText.text = "Tip: 결정된 가격 만큼 계란값이 추가 상승합니다 !";
         }
         else
         {
-            eggDealText.text = "Competition with " + EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName_Eng + " !" + "\n<Max : +" + (int)eggDealNum_Max + "G>"; //계란값 텍스트와 슬라이더 동기화
+            eggDealText.text = "Competition with " + EM_DataManager.Instance.eM_ChickenNpcData.List[EM_GameSystem.EggDealNpcNum].npcName_Eng + " !" + "\n<Max : +" + eggDealNum_Max + "G>"; //계란값 텍스트와 슬라이더 동기화
             eDPPlus_TipText.text = "Tip: Decision price will raise the EggPrice !";
         }
         // The slider starts at half the maximum, for example 100 when the maximum is 200, which
@@ -177,13 +177,9 @@ public class EM_EggDealPlus : MonoBehaviour
         //껌딱지 이동
         eDP_NpcImg_2.GetComponent<RectTransform>().localScale = new Vector3(0.9f, 0.9f, 0.9f);
         // NPC 캐릭터 색상 바꾸기
-        float r = 1.0f;
-        float g = 0f;
-        float b = 0f;
-        float a = 1.0f;
         // The NPC is tinted red during the skill. ClosePanel also resets the colour in case the
         // panel is disabled before the white reset below runs.
-        eDP_Npc[EM_GameSystem.EggDealNpcNum].GetComponentInChildren<SpriteRenderer>().color = new Color(r, g, b, a);
+        eDP_Npc[EM_GameSystem.EggDealNpcNum].GetComponentInChildren<SpriteRenderer>().color = Color.red;
 
 
         eDP_NpcImg_2.GetComponent<RectTransform>().localPosition = GameObject.Find("EggHandle").GetComponent<RectTransform>().localPosition + new Vector3(70f, -53, 0f);

@@ -9,7 +9,6 @@ public class EM_EggMove : MonoBehaviour
     public AnimationCurve curve;
     Vector3 ap;
     Vector3 bp;
-    Vector3 _temp;
     [Range(0.2f, 3)]
     float _t = 0;
     [Range(0.2f, 3)]

@@ -11,7 +11,6 @@ public class EM_EggMove_b2 : MonoBehaviour
     public AnimationCurve curve;
     Vector3 ap;
     Vector3 bp;
-    Vector3 _temp;
     [Range(0.4f, 3)]
     float _t = 0;
     [Range(0.3f, 3)]
@@ -22,15 +21,12 @@ public class EM_EggMove_b2 : MonoBehaviour
         ap = transform.parent.transform.position;
         bp = new Vector3(1.85f, -0.5f, -0.5f);
         string name = transform.parent.gameObject.name;
-        string[] nameSplit = null;
-        char[] delimeterChar = { '_' };
-        nameSplit = name.Split(delimeterChar);
+        string[] nameSplit = name.Split('_');
         // The parent's name must look like "Chicken_3". Otherwise Split or int.Parse throws here.
         Chicken_Number = int.Parse(nameSplit[1]);
-        float positionRandom = Random.Range(0.7f, 0.8f);
         // Each egg gets its own flight time of 0.7 to 0.8 seconds, so eggs from different hens
         // fall out of step.
-        d = positionRandom;
+        d = Random.Range(0.7f, 0.8f);
     }
 
     private void Update()

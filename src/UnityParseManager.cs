@@ -124,11 +124,7 @@ public class UnityParseManager : MonoBehaviour {
 						
 						
 						em_UsedCouponList = result.Get<string>("UsedCoupon");
-						string test_Str = em_UsedCouponList;
-						
-						conponStrArr = null;
-						char[] delimiterChars = { '-' };
-						conponStrArr = test_Str.Split(delimiterChars);
+						conponStrArr = em_UsedCouponList.Split('-');
 						
 						
 						for(int i = 0; i < conponStrArr.Length; i++) {
@@ -159,14 +155,13 @@ public class UnityParseManager : MonoBehaviour {
 		
 	}
 
-	public void ParseCouponInfoCheck(string counponCode)
+	public void ParseCouponInfoCheck(string couponCode)
 	{
 
 		EM_GameSystem.couponLoadStatus = 0;
 		EM_GameSystem.couponItemCount = 1;
-		string em_couponCode = counponCode;
 
-		var query2 = ParseObject.GetQuery("GameCouponInfo").WhereEqualTo ("CouponCode", em_couponCode);
+		var query2 = ParseObject.GetQuery("GameCouponInfo").WhereEqualTo ("CouponCode", couponCode);
 		
 		query2.CountAsync ().ContinueWith(t=>
 		                                  {
@@ -176,7 +171,7 @@ public class UnityParseManager : MonoBehaviour {
 				EM_GameSystem.couponLoadStatus = 4;
 			}
 			else {
-				var query = ParseObject.GetQuery("GameCouponInfo").WhereEqualTo ("CouponCode", em_couponCode);
+				var query = ParseObject.GetQuery("GameCouponInfo").WhereEqualTo ("CouponCode", couponCode);
 				query.FindAsync().ContinueWith(t2 =>
 				                               {
 					IEnumerable<ParseObject> results = t2.Result;

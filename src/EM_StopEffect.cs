@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class EM_StopEffect : MonoBehaviour
     {
     /* **** Public **** */
-    // 변수[유니티表시]
+    // 변수[유니티표시]
     public float stopTime;
 
     /* **** OnEnable **** */

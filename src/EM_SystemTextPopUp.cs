@@ -6,7 +6,7 @@ using System.Collections;
 public class EM_SystemTextPopUp : MonoBehaviour {
 
     // **** Public **** //
-    // 변수[유니티表시]
+    // 변수[유니티표시]
     public Text systemPopText;
     
     public float lifeTime;

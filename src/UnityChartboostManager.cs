@@ -5,7 +5,7 @@ using ChartboostSDK;
 public class UnityChartboostManager : MonoBehaviour
 {
 	private bool hasInterstitial;
-	private float frameCount = 0;
+	private float elapsedTime = 0;
 	
 	#region Unity lifecycle
 	
@@ -26,10 +26,10 @@ public class UnityChartboostManager : MonoBehaviour
 	
 	void Update()
 	{
-		// frameCount accumulates seconds, not frames. Every 30 seconds ChartBoostEnable mirrors
-		// whether a Quests interstitial is cached, and a missing one is re-cached.
-		frameCount += Time.deltaTime ;
-		if (frameCount > 30) {
+		// Every 30 seconds ChartBoostEnable mirrors whether a Quests interstitial is cached, and a
+		// missing one is re-cached.
+		elapsedTime += Time.deltaTime ;
+		if (elapsedTime > 30) {
 			hasInterstitial = Chartboost.hasInterstitial( CBLocation.Quests);
 			if(hasInterstitial){
 				EM_GameSystem.ChartBoostEnable = true;
@@ -38,7 +38,7 @@ public class UnityChartboostManager : MonoBehaviour
 				EM_GameSystem.ChartBoostEnable = false;
 				Chartboost.cacheInterstitial( CBLocation.Quests);
 			}
-			frameCount = 0;
+			elapsedTime = 0;
 		}
 		
 	}

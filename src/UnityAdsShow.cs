@@ -3,7 +3,6 @@ using UnityEngine.Advertisements;
 
 public class UnityAdsShow : MonoBehaviour
 {
-	private float frameCount = 0;
 	void Start()
 	{
 		Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID",false );
